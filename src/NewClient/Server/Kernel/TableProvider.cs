@@ -19,6 +19,19 @@ namespace Game.Kernel
         private string _tableName;
         #endregion
 
+        #region 构造函数
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        /// <param name="connString">数据库连接串</param>
+        /// <param name="tableName">表名</param>
+        public TableProvider(string connString, string tableName)
+            : base(connString)
+        {
+            _tableName = tableName;
+        }
+        #endregion
+
         #region 属性
         /// <summary>
         /// 表名
