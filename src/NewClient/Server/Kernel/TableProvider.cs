@@ -88,15 +88,9 @@ namespace Game.Kernel
         /// <returns></returns>
         private DataSet GetDataSetFromDataTable(DataTable dt)
         {
-            DataSet ds = null;
             if (dt.DataSet == null)
             {
-                ds = new DataSet();
-                ds.Tables.Add(dt);
-            }
-            else
-            {
-                ds = null;
+                new DataSet().Tables.Add(dt);
             }
             return dt.DataSet;
         }
