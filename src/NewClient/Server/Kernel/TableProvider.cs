@@ -225,10 +225,6 @@ namespace Game.Kernel
                 table.Rows.Add(newRow);
                 this.CommitData(table);
             }
-            catch
-            {
-                throw;
-            }
             finally
             {
                 table.Rows.Clear();
