@@ -203,8 +203,7 @@ namespace Game.Kernel
 
             string sql = "SELECT COUNT(*) FROM [{0}] WITH(NOLOCK) {1}";
             sql = string.Format(sql, TableName, where);
-            string rstr = Database.ExecuteScalarToStr(CommandType.Text, sql);
-            return int.Parse(rstr);
+            return int.Parse(Database.ExecuteScalarToStr(CommandType.Text, sql));
         }
 
         /// <summary>
